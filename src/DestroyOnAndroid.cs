@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class DestroyOnAndroid : MonoBehaviour {
+	void Start () {}
+	void Update () {}
+}

@@ -1,0 +1,26 @@
+using UnityEngine;
+
+public class Yadro : MonoBehaviour {
+  float angle;
+  public GameObject explosion;
+	// Use this for initialization
+	void Start () {
+	}
+	// Update is called once per frame
+  void Update () {
+    angle += Time.deltaTime * 100;
+    transform.rotation = Quaternion.AngleAxis(angle, Vector3.forward);
+  }
+  void OnCollisionExit (Collision other) {
+    if (other.gameObject.name.StartsWith ("Ball")) {
+      other.gameObject.SendMessage("IsGameOverAfterCannonShoot");
+      GameObject go = other.gameObject;
+      DestroyObject(go);
+    }
+
+    GameObject go2 = gameObject;
+    DestroyObject(go2);
+
+    GameObject effect = (GameObject)Instantiate(explosion, other.contacts[0].point, transform.rotation);
+  }
+}
