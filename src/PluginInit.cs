@@ -1,4 +1,4 @@
-using System.Diagnostics;
+using Process = System.Diagnostics.Process;
 
 using UnityEngine;
 using System;
