@@ -12,7 +12,10 @@ public abstract class GameTest : IDisposable
 {
 	protected readonly string folder = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
 
-	protected GameTest()
+	protected GameTest() => Restart();
+
+	/// <summary>Empties the world as a new run of the game would, keeping the preference files.</summary>
+	protected void Restart()
 	{
 		Host.Reset();
 		Host.Echo = false;

@@ -22,7 +22,11 @@ namespace UnityEngine
 		/// <summary>Empties the world and puts every setting back to the desktop player's defaults.</summary>
 		public static void Reset()
 		{
-			foreach (var g in World.objects) g.destroyed = true;
+			foreach (var g in World.objects)
+			{
+				g.destroyed = true;
+				g.components.ForEach(c => c.destroyed = true);
+			}
 			World.objects.Clear();
 			World.destroys.Clear();
 			World.coroutines.Clear();
