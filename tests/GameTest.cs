@@ -40,6 +40,42 @@ public abstract class GameTest : IDisposable
 		return go;
 	}
 
+	/// <summary>A template object, kept under an inactive holder so that only its copies live.</summary>
+	protected static GameObject Prefab(string name, params Type[] components)
+	{
+		var holder = new GameObject("Prefabs");
+		holder.SetActive(false);
+		var go = new GameObject(name);
+		go.transform.parent = holder.transform;
+		foreach (var t in components) go.AddComponent(t);
+		return go;
+	}
+
+	protected static GameObject BallPrefab()
+	{
+		var ball = Prefab("Ball", typeof(tk2dSprite), typeof(Rigidbody), typeof(SphereCollider), typeof(AudioSource), typeof(Ball));
+		ball.tag = "Ball";
+		ball.GetComponent<SphereCollider>().isTrigger = true;
+		ball.GetComponent<SphereCollider>().radius = 16;
+		return ball;
+	}
+
+	protected static GameObject Spawn(GameObject prefab, Vector3 at, Vector3 velocity)
+	{
+		var go = (GameObject)UnityEngine.Object.Instantiate(prefab, at, Quaternion.identity);
+		go.rigidbody.velocity = velocity;
+		return go;
+	}
+
+	protected static GameObject Child(GameObject parent, string name, Vector3 at, params Type[] components)
+	{
+		var go = new GameObject(name);
+		go.transform.parent = parent.transform;
+		go.transform.position = at;
+		foreach (var t in components) go.AddComponent(t);
+		return go;
+	}
+
 	protected static T Field<T>(object target, string name) =>
 		(T)target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(target);
 
