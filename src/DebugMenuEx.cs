@@ -82,7 +82,7 @@ public class DebugMenuEx : MonoBehaviour
             {
                 // Sets Scene1Enabled to Scene127Enabled, then marks the game as full.
                 for (int i = 1; i < 128; i++)
-                    PlayerPrefs.SetInt("Scene" + i + "Enabled", 1);
+                    PreviewLabs.PlayerPrefs.SetInt("Scene" + i + "Enabled", 1);
                 TrialManager.SetFull();
             }
 		
