@@ -213,6 +213,5 @@ namespace UnityEngine
 		internal static System.Random rng = new System.Random();
 		public static float value => (float)rng.NextDouble();
 		public static int Range(int min, int max) => max <= min ? min : rng.Next(min, max);
-		public static float Range(float min, float max) => min + (max - min) * value;
 	}
 }

@@ -79,12 +79,11 @@ namespace UnityEngine
 	{
 		public Vector3 velocity, angularVelocity;
 		public bool isKinematic;
-		public float mass = 1;
 		bool sleeping;
 
 		public Vector3 position { get => transform.position; set => transform.position = value; }
 		/// <summary>A force applied for one physics step of Time.fixedDeltaTime.</summary>
-		public void AddForce(Vector3 force) { velocity += force / mass * Time.fixedDeltaTime; sleeping = false; }
+		public void AddForce(Vector3 force) { velocity += force * Time.fixedDeltaTime; sleeping = false; }
 		public void WakeUp() => sleeping = false;
 		public void Sleep() => sleeping = true;
 		public bool IsSleeping() => sleeping;

@@ -70,8 +70,6 @@ namespace UnityEngine
 				m = all.FirstOrDefault(x => x.GetParameters().Length == 1 && x.GetParameters()[0].ParameterType == arg.GetType())
 					?? all.FirstOrDefault(x => x.GetParameters().Length == 1 && x.GetParameters()[0].ParameterType.IsInstanceOfType(arg));
 			m ??= all.FirstOrDefault(x => x.GetParameters().Length == 0);
-			if (m == null && !hasArg && name == "OnLevelWasLoaded")
-				(m, arg) = (all.FirstOrDefault(), Application.loadedLevel);
 			if (m == null) return false;
 			try
 			{
@@ -279,7 +277,7 @@ namespace UnityEngine
 				foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
 					if (f.IsNotSerialized || typeof(Delegate).IsAssignableFrom(f.FieldType)) continue;
-					if (!engine && !f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) continue;
+					if (!engine && !f.IsPublic) continue;
 					f.SetValue(to, CopyValue(f.GetValue(from), map));
 				}
 			if (from is Behaviour b) ((Behaviour)to).enabled = b.enabled;
