@@ -30,7 +30,7 @@ namespace PreviewLabs
 			profile = string.Empty;
 		}
 
-		public static string DataFolder() => Directory.CreateDirectory(Path.Combine(Application.persistentDataPath, "Profiles")).FullName;
+		public static string DataFolder() => Directory.CreateDirectory(Path.Combine(Host.PersistentPath, "Profiles")).FullName;
 
 		/// <summary>Switches to the named profile and loads its values.</summary>
 		public static void UpdateProfile(string name)

@@ -130,7 +130,7 @@ public class tk2dAnimatedSprite : tk2dSprite
 {
 	public delegate void AnimationCompleteDelegate(tk2dAnimatedSprite sprite, int clipId);
 	public delegate void AnimationEventDelegate(tk2dAnimatedSprite sprite, tk2dSpriteAnimationClip clip, tk2dSpriteAnimationFrame frame, int frameNum);
-	public const float ClipLength = 0.5f;
+	const float ClipLength = 0.5f;
 
 	public AnimationCompleteDelegate animationCompleteDelegate;
 	public AnimationEventDelegate animationEventDelegate;

@@ -80,6 +80,4 @@ public abstract class GameTest : IDisposable
 		(T)target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(target);
 
 	protected static void Near(Vector3 expected, Vector3 actual) => Assert.True((expected - actual).magnitude < 0.01f, expected + " != " + actual);
-
-	protected static bool Logged(string text) => Host.Log.Any(l => l.Contains(text));
 }

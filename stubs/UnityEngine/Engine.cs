@@ -21,7 +21,6 @@ namespace UnityEngine
 		static readonly List<string> levels = new List<string>();
 
 		public static string dataPath => Host.DataPath;
-		public static string persistentDataPath => Host.PersistentPath;
 		public static RuntimePlatform platform => Host.Platform;
 		public static SystemLanguage systemLanguage => Host.Language;
 		public static int loadedLevel { get; private set; }
@@ -65,7 +64,7 @@ namespace UnityEngine
 		public static float deltaTime { get; internal set; }
 		public static float time { get; internal set; }
 		public static float timeScale { get; set; } = 1;
-		public static float fixedDeltaTime { get; set; } = 0.02f;
+		public static float fixedDeltaTime => 0.02f;
 		public static int frameCount { get; internal set; }
 	}
 

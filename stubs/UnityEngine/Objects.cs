@@ -49,7 +49,6 @@ namespace UnityEngine
 		public int layer;
 		public Transform transform { get; }
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name) : this(name, World.loadingTemplate) { }
 		internal GameObject(string name, bool template)
 		{
@@ -143,7 +142,6 @@ namespace UnityEngine
 		public GameObject gameObject => go;
 		public Transform transform => go.transform;
 		public override string name { get => go.name; set => go.name = value; }
-		public string tag { get => go.tag; set => go.tag = value; }
 		public bool CompareTag(string t) => go.tag == t;
 
 		public Rigidbody rigidbody => go.rigidbody;
@@ -151,7 +149,6 @@ namespace UnityEngine
 		public Renderer renderer => go.renderer;
 		public AudioSource audio => go.audio;
 
-		public Component GetComponent(Type type) => go.GetComponent(type);
 		public T GetComponent<T>() where T : Component => go.GetComponent<T>();
 		public T GetComponentInChildren<T>() where T : Component => go.GetComponentInChildren<T>();
 		public T[] GetComponentsInChildren<T>() where T : Component => go.GetComponentsInChildren<T>();

@@ -79,14 +79,13 @@ namespace UnityEngine
 	{
 		public Vector3 velocity, angularVelocity;
 		public bool isKinematic;
-		bool sleeping;
 
 		public Vector3 position { get => transform.position; set => transform.position = value; }
 		/// <summary>A force applied for one physics step of Time.fixedDeltaTime.</summary>
-		public void AddForce(Vector3 force) { velocity += force * Time.fixedDeltaTime; sleeping = false; }
-		public void WakeUp() => sleeping = false;
-		public void Sleep() => sleeping = true;
-		public bool IsSleeping() => sleeping;
+		public void AddForce(Vector3 force) => velocity += force * Time.fixedDeltaTime;
+		/// <summary>Nothing is simulated, so a body never falls asleep.</summary>
+		public void WakeUp() { }
+		public bool IsSleeping() => false;
 	}
 
 	public class Joint : Component

@@ -20,9 +20,8 @@ namespace UnityEngine
 	public sealed class Coroutine : YieldInstruction
 	{
 		internal MonoBehaviour owner;
-		internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
+		internal IEnumerator routine;
 		internal float resumeAt;
-		internal Coroutine waitFor;
 		internal int startFrame;
 		internal bool done;
 	}
@@ -73,8 +72,7 @@ namespace UnityEngine
 			if (m == null) return false;
 			try
 			{
-				object r = m.Invoke(c, m.GetParameters().Length == 1 ? new[] { arg } : null);
-				if (r is IEnumerator e) StartCoroutine((MonoBehaviour)c, e);
+				m.Invoke(c, m.GetParameters().Length == 1 ? new[] { arg } : null);
 			}
 			catch (TargetInvocationException ex)
 			{
@@ -119,7 +117,7 @@ namespace UnityEngine
 			{
 				if (co.done || co.startFrame == Time.frameCount) continue;
 				if (co.owner.destroyed || !co.owner.go.activeInHierarchy) { co.done = true; continue; }
-				if ((co.waitFor != null && !co.waitFor.done) || Time.time < co.resumeAt) continue;
+				if (Time.time < co.resumeAt) continue;
 				Step(co);
 			}
 			coroutines.RemoveAll(c => c.done);
@@ -138,8 +136,7 @@ namespace UnityEngine
 
 		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
 		{
-			var co = new Coroutine { owner = owner, startFrame = Time.frameCount };
-			co.stack.Push(routine);
+			var co = new Coroutine { owner = owner, routine = routine, startFrame = Time.frameCount };
 			coroutines.Add(co);
 			Step(co);
 			return co;
@@ -147,23 +144,12 @@ namespace UnityEngine
 
 		static void Step(Coroutine co)
 		{
-			co.waitFor = null;
-			while (co.stack.Count > 0)
+			try
 			{
-				IEnumerator top = co.stack.Peek();
-				bool more;
-				try { more = top.MoveNext(); }
-				catch (Exception ex) { Debug.LogException(ex); co.done = true; return; }
-				if (!more) { co.stack.Pop(); continue; }
-				switch (top.Current)
-				{
-					case WaitForSeconds w: co.resumeAt = Time.time + w.seconds; return;
-					case Coroutine c: co.waitFor = c; return;
-					case IEnumerator e: co.stack.Push(e); continue;
-					default: co.resumeAt = 0; return;
-				}
+				if (!co.routine.MoveNext()) co.done = true;
+				else co.resumeAt = co.routine.Current is WaitForSeconds w ? Time.time + w.seconds : 0;
 			}
-			co.done = true;
+			catch (Exception ex) { Debug.LogException(ex); co.done = true; }
 		}
 
 		internal static void Destroy(Object obj, float t)
