@@ -64,8 +64,8 @@ private bool oldFullscreenState;
 	 fullscreen.IsOn = false;   
 	}
 	
-	// A missing key defaults to 1, so help starts on. ToggleHelp stores 1 for on and 0 for off.
-	if(PlayerPrefs.GetInt("HelpDisabled",1) == 1)
+	// A missing key defaults to 0, so help starts on. ToggleHelp stores 0 for on and 1 for off.
+	if(PlayerPrefs.GetInt("HelpDisabled",0) == 0)
 	{
 	 help.IsOn = true;
 	}
@@ -153,11 +153,11 @@ private bool oldFullscreenState;
 	{
 	 if(button.IsOn == true)
 	 {
-	  PlayerPrefs.SetInt("HelpDisabled",1);
+	  PlayerPrefs.SetInt("HelpDisabled",0);
 	 }
 	 else
 	 {
-	  PlayerPrefs.SetInt("HelpDisabled",0);
+	  PlayerPrefs.SetInt("HelpDisabled",1);
 	 }
 	}
 	

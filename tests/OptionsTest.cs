@@ -33,9 +33,9 @@ public class OptionsTest : GameTest
 	public void TheTogglesSetFullscreenAndHelp()
 	{
 		Host.SetScreen(1920, 1080, true, 1920, 1080);
-		PlayerPrefs.SetInt("HelpDisabled", 0);
 		Object.Instantiate(Resources.Load("Controls/PCOptionsMenu"));
 		Host.Frame();
+		Assert.Equal(0, PlayerPrefs.GetInt("HelpDisabled", 0));
 		Assert.NotNull(tk2dUIManager.Instance);
 		GameObject fullscreen = Menu().transform.FindChild("Fullscreen").gameObject, help = Menu().transform.FindChild("Help").gameObject;
 		Host.Click(fullscreen);
