@@ -67,17 +67,25 @@ public class ProfileTest : GameTest
 		tk2dTextMesh username = Username();
 		foreach (var p in new[] { "a", "b", "c" }) ProfileManager.CreateProfile(p);
 		PlayerPrefs.SetString("profileName", "b");
+		var restart = Make("buttonRestart", default, typeof(buttonRestart));
+		restart.tag = "Button";
+		restart.SetActive(true);
 		Object.Instantiate(Resources.Load("Controls/SelectProfile"));
 		Host.Frame();
+		Assert.False(Field<bool>(restart.GetComponent<buttonRestart>(), "myEnable"));
 		var buttons = Dialog("SelectProfile").GetComponentsInChildren<tk2dUIToggleButton>();
 		Assert.Equal(new[] { 0f, -60f, -120f }, buttons.Select(b => b.transform.localPosition.y));
 		Assert.Equal(new[] { "b" }, buttons.Where(b => b.IsOn).Select(b => b.name));
 		Host.Click(buttons.First(b => b.name == "c").gameObject);
 		Assert.Equal("c", username.text);
 		Assert.Equal(new[] { "c" }, buttons.Where(b => b.IsOn).Select(b => b.name));
+		Click(Dialog("SelectProfile"), "buttonOK");
+		Host.Frame();
+		Assert.Null(Dialog("SelectProfile"));
+		Assert.Equal(("c", "c"), (username.text, PlayerPrefs.GetString("profileName")));
+		Assert.True(Field<bool>(restart.GetComponent<buttonRestart>(), "myEnable"));
 
 		for (int i = 0; i < 9; i++) ProfileManager.CreateProfile("p" + i);
-		Object.Destroy(Dialog("SelectProfile"));
 		Object.Instantiate(Resources.Load("Controls/SelectProfile"));
 		Host.Run(2 / 60f);
 		GameObject select = Dialog("SelectProfile");
