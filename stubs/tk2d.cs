@@ -46,7 +46,13 @@ public class tk2dBaseSprite : MonoBehaviour
 	public Color color = Color.white;
 	public Vector3 scale = Vector3.one;
 	public int spriteId;
-	public bool useAnimationCurve;
+	bool useCurve;
+	/// <summary>Set to true, it fades the sprite in to alpha 1, easing in and out over a second.</summary>
+	public bool useAnimationCurve
+	{
+		get => useCurve;
+		set { useCurve = value; if (value) Act("curve", 1, 1); }
+	}
 	public tk2dSpriteCollectionData collection = tk2dSpriteCollectionData.Default;
 	[NonSerialized] readonly List<SpriteAction> actions = new List<SpriteAction>();
 
@@ -89,6 +95,11 @@ public class tk2dBaseSprite : MonoBehaviour
 				case "scale":
 					scale = new Vector3(Math.Sign(scale.x) * Towards(Math.Abs(scale.x), a.target, step), Math.Sign(scale.y) * Towards(Math.Abs(scale.y), a.target, step), scale.z);
 					done = Math.Abs(scale.x) == a.target && Math.Abs(scale.y) == a.target;
+					break;
+				case "curve":
+					float t = Math.Min(a.elapsed * a.speed, 1);
+					color.a = t * t * (3 - 2 * t);
+					done = t == 1;
 					break;
 				default:
 					color = new Color(Towards(color.r, a.target, step), Towards(color.g, a.target, step), Towards(color.b, a.target, step), color.a);

@@ -69,10 +69,13 @@ public class PlayTest : GameTest
 	public void ABallSettlingInTheHoleClosesItAndShowsTheStats()
 	{
 		SoundManager.GetInstance();
+		Application.LoadLevel("Scene1");
+		Host.Frame();
 		var hole = Make("Lunka", new Vector3(1024, 1000), typeof(tk2dAnimatedSprite), typeof(SphereCollider), typeof(AudioSource), typeof(LunkaScript));
 		var lunka = hole.GetComponent<LunkaScript>();
 		lunka.thePrefab = Prefab("LunkaRotateObject", typeof(SpringJoint));
-		lunka.statMenuPrefab = Prefab("StatMenu", typeof(tk2dSprite));
+		lunka.statMenuPrefab = Prefab("StatMenu", typeof(StatMenu));
+		Child(lunka.statMenuPrefab, "Kubok", default, typeof(tk2dSprite));
 		var pull = Child(hole, "LunkaHole", new Vector3(1024, 1000), typeof(LunkaHole));
 		var stopper = Child(hole, "Stopper", new Vector3(1024, 1000), typeof(LunkaHoleStopper));
 		hole.SetActive(true);
@@ -92,7 +95,10 @@ public class PlayTest : GameTest
 		Assert.False(hole.collider.enabled);
 		Assert.Null(GameObject.Find("StatMenu(Clone)"));
 		Host.Run(1.05f);
-		Assert.NotNull(GameObject.Find("StatMenu(Clone)"));
+		var kubok = GameObject.Find("StatMenu(Clone)").GetComponentInChildren<tk2dSprite>();
+		Assert.True(kubok.color.a < 0.1f);
+		Host.Run(2);
+		Assert.Equal(1f, kubok.color.a);
 	}
 
 	static GameObject StatMenu()
