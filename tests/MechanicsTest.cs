@@ -266,7 +266,7 @@ public class MechanicsTest : GameTest
 		var gear = Child(barrier.gameObject, "Gear", Vector3.zero, typeof(BarierAniGear));
 		barrier.gameObject.SetActive(true);
 		Host.Run(1.1f);
-		Assert.Equal(90, barrier.transform.eulerAngles.z, 0);
-		Assert.Equal(180, gear.transform.eulerAngles.z, 0);
+		Assert.Equal(90, barrier.transform.rotation.eulerAngles.z, 0);
+		Assert.Equal(180, gear.transform.rotation.eulerAngles.z, 0);
 	}
 }

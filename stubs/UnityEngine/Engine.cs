@@ -8,11 +8,11 @@ using System.Linq;
 
 namespace UnityEngine
 {
-	public enum RuntimePlatform { OSXEditor, OSXPlayer, WindowsPlayer, WindowsEditor, IPhonePlayer, Android, LinuxPlayer }
+	public enum RuntimePlatform { OSXEditor, OSXPlayer, WindowsPlayer, WindowsEditor, IPhonePlayer, Android }
 	public enum SystemLanguage { English, French, German, Italian, Russian, Spanish, Portuguese, Japanese, Chinese, Korean, Unknown }
-	public enum LogType { Error, Assert, Warning, Log, Exception }
-	public enum KeyCode { None, Space, Escape }
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+	public enum LogType { Error, Log, Exception }
+	public enum KeyCode { Space, Escape }
+	public enum TouchPhase { Began, Moved, Ended, Canceled }
 
 	public static class Application
 	{
@@ -119,7 +119,8 @@ namespace UnityEngine
 		internal static Resolution desktop;
 		/// <summary>The desktop's mode; in fullscreen that is the mode the game set.</summary>
 		public static Resolution currentResolution => fullScreen ? new Resolution(width, height) : desktop;
-		public static Resolution[] resolutions => new[] { new Resolution(1024, 768), desktop }.OrderBy(r => r.height).ToArray();
+		/// <summary>The display's own mode, the only one the stand-in knows.</summary>
+		public static Resolution[] resolutions => new[] { desktop };
 		public static void SetResolution(int width, int height, bool fullscreen)
 		{
 			Screen.width = width;

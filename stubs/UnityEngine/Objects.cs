@@ -22,7 +22,6 @@ namespace UnityEngine
 		public static bool operator !=(Object a, Object b) => !(a == b);
 		public override bool Equals(object o) => o is Object x ? this == x : o == null && IsNull(this);
 		public override int GetHashCode() => System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this);
-		public override string ToString() => name + " (" + GetType().FullName + ")";
 
 		public static void Destroy(Object obj, float t = 0f) => World.Destroy(obj, t);
 		public static void DestroyObject(Object obj, float t = 0f) => World.Destroy(obj, t);
@@ -156,7 +155,6 @@ namespace UnityEngine
 		public void SendMessage(string methodName) => go.SendMessage(methodName);
 		public void SendMessage(string methodName, object value) => go.SendMessage(methodName, value);
 		public void SendMessage(string methodName, SendMessageOptions options) => go.SendMessage(methodName, options);
-		public void SendMessage(string methodName, object value, SendMessageOptions options) => go.SendMessage(methodName, value, options);
 	}
 
 	public class Behaviour : Component
@@ -204,7 +202,6 @@ namespace UnityEngine
 			set => lrot = _parent == null ? value : Quaternion.Inverse(_parent.rotation) * value;
 		}
 
-		public Vector3 eulerAngles => rotation.eulerAngles;
 		public Vector3 localEulerAngles { get => lrot.eulerAngles; set => lrot = Quaternion.Euler(value); }
 
 		public Vector3 TransformPoint(Vector3 p) => position + rotation * Vector3.Scale(lossyScale, p);

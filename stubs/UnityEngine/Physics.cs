@@ -121,8 +121,6 @@ namespace UnityEngine
 		public Vector3 point, normal;
 		public float distance;
 		public Collider collider;
-		public Transform transform => collider.transform;
-		public Rigidbody rigidbody => collider.rigidbody;
 	}
 
 	public struct LayerMask

@@ -106,7 +106,7 @@ namespace UnityEngine
 			Time.deltaTime = dt * Time.timeScale;
 			Time.time += Time.deltaTime;
 			Time.frameCount++;
-			foreach (var b in Live().Where(x => !x.started))
+			foreach (var b in Live().Where(x => !x.started && !DueNow(x)))
 			{
 				b.started = true;
 				Call(b, "Start");
@@ -128,6 +128,10 @@ namespace UnityEngine
 			Input.EndFrame();
 			GUI.EndFrame();
 		}
+
+		/// <summary>A destroy asked for now, of the behaviour, its object or a parent, comes before its Start.</summary>
+		static bool DueNow(MonoBehaviour b) => destroys.Any(d => d.due <= Time.time + 1e-5f &&
+			(ReferenceEquals(d.obj, b) || d.obj is GameObject g && g.transform.Subtree().Contains(b.transform)));
 
 		static void Phase(string message)
 		{
@@ -262,7 +266,7 @@ namespace UnityEngine
 			for (Type t = from.GetType(); t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component); t = t.BaseType)
 				foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
-					if (f.IsNotSerialized || typeof(Delegate).IsAssignableFrom(f.FieldType)) continue;
+					if (f.IsDefined(typeof(NonSerializedAttribute)) || typeof(Delegate).IsAssignableFrom(f.FieldType)) continue;
 					if (!engine && !f.IsPublic) continue;
 					f.SetValue(to, CopyValue(f.GetValue(from), map));
 				}
