@@ -130,7 +130,7 @@ namespace UnityEngine
 		}
 
 		/// <summary>A destroy asked for now, of the behaviour, its object or a parent, comes before its Start.</summary>
-		static bool DueNow(MonoBehaviour b) => destroys.Any(d => d.due <= Time.time + 1e-5f &&
+		static bool DueNow(MonoBehaviour b) => destroys.Any(d => Due(d) &&
 			(ReferenceEquals(d.obj, b) || d.obj is GameObject g && g.transform.Subtree().Contains(b.transform)));
 
 		static void Phase(string message)
@@ -161,11 +161,13 @@ namespace UnityEngine
 			if (!Object.IsNull(obj)) destroys.Add((obj, Time.time + t));
 		}
 
+		static bool Due((Object obj, float due) d) => d.due <= Time.time + 1e-5f;
+
 		internal static void EndOfFrame()
 		{
 			while (true)
 			{
-				var due = destroys.Where(d => d.due <= Time.time + 1e-5f).ToList();
+				var due = destroys.Where(Due).ToList();
 				if (due.Count == 0) break;
 				destroys.RemoveAll(due.Contains);
 				foreach (var d in due) DestroyNow(d.obj);
