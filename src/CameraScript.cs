@@ -53,6 +53,12 @@ public class CameraScript : MonoBehaviour {
             return;
         }
 
+        // OnGUI runs for several events a frame; only the repaint draws and advances the fade.
+        if (Event.current.type != EventType.Repaint)
+        {
+            return;
+        }
+
         // At speed 0.3 and maxAlpha 0.5, one direction of the fade takes about 1.7 s.
         alpha += fadeDir * fadeSpeed * Time.deltaTime;
         alpha = Mathf.Clamp(alpha, 0.0f, maxAlpha);
@@ -76,13 +82,15 @@ public class CameraScript : MonoBehaviour {
                 {
                     fadeCompleteDelegate();
                 }
+                return;
             }
             else if (state == FadeState.FadeInOut)
             {
                 fadeDir = -1.0f;
             }
         }
-        // The delegate is also called when alpha reaches zero, including the end of a FadeInOut.
+        // The delegate is also called when alpha reaches zero, including the end of a FadeInOut and
+        // a FadeOut, but not again after a FadeIn.
         if (alpha <= 0)
         {
             alpha = 0;

@@ -22,7 +22,7 @@ public class DirectionCorrector : MonoBehaviour {
 			float angleDir = Mathf.Atan2(direction.y, direction.x);
 			// A ball is snapped onto direction only when its heading is within difAngle degrees of
 			// it. Its speed is kept.
-			if(Mathf.Abs(angle - angleDir) < difAngle * Mathf.Deg2Rad)
+			if(Mathf.Abs(Mathf.DeltaAngle(angle * Mathf.Rad2Deg, angleDir * Mathf.Rad2Deg)) < difAngle)
 				collider.rigidbody.velocity = direction.normalized * collider.rigidbody.velocity.magnitude;
 		}
 	}

@@ -28,7 +28,7 @@ public class PathCorrector : MonoBehaviour {
 			Vector3 nN = targetPosition - collider.rigidbody.position;
 			float nAngle = Mathf.Atan2(nN.y,nN.x);
 			
-			if(Mathf.Abs(velo - nAngle) < difAngle*Mathf.Deg2Rad ) {
+			if(Mathf.Abs(Mathf.DeltaAngle(velo*Mathf.Rad2Deg, nAngle*Mathf.Rad2Deg)) < difAngle ) {
 				collider.rigidbody.velocity = nN.normalized * collider.rigidbody.velocity.magnitude;
 				
 			}

@@ -16,9 +16,9 @@ public class PathRaycast : MonoBehaviour {
 	private GameObject pathPoint;
 	/// <summary>
 	/// Names for cached dots. GetPoint accepts indexes 0 to 49 only, which covers hits up to 2500
-	/// units away.
+	/// units away; a farther hit gets the first 50 dots.
 	/// </summary>
-	private string[] lookup = { "pathPoint0","pathPoint1","pathPoint2","pathPoint3","pathPoint4","pathPoint5","pathPoint6","pathPoint7","pathPoint8","pathPoint9","pathPoint10","pathPoint11","pathPoint12","pathPoint13","pathPoint14","pathPoint15","pathPoint16","pathPoint17","pathPoint18","pathPoint19","pathPoint20","pathPoint21","pathPoint22","pathPoint23","pathPoint24","pathPoint25","pathPoint26","pathPoint27","pathPoint28","pathPoint29","pathPoint30","pathPoint31","pathPoint32","pathPoint33","pathPoint34","pathPoint35","pathPoint36","pathPoint37","pathPoint38","pathPoint39","pathPoint40","pathPoint41","pathPoint42","pathPoint43","pathPoint44","pathPoint45","pathPoint46","pathPoint47" ,"pathPoint", "targetPoint"};
+	private string[] lookup = { "pathPoint0","pathPoint1","pathPoint2","pathPoint3","pathPoint4","pathPoint5","pathPoint6","pathPoint7","pathPoint8","pathPoint9","pathPoint10","pathPoint11","pathPoint12","pathPoint13","pathPoint14","pathPoint15","pathPoint16","pathPoint17","pathPoint18","pathPoint19","pathPoint20","pathPoint21","pathPoint22","pathPoint23","pathPoint24","pathPoint25","pathPoint26","pathPoint27","pathPoint28","pathPoint29","pathPoint30","pathPoint31","pathPoint32","pathPoint33","pathPoint34","pathPoint35","pathPoint36","pathPoint37","pathPoint38","pathPoint39","pathPoint40","pathPoint41","pathPoint42","pathPoint43","pathPoint44","pathPoint45","pathPoint46","pathPoint47","pathPoint48","pathPoint49"};
 	
 	private GameObject[] goCash = new GameObject[50];
 	
@@ -96,7 +96,7 @@ public class PathRaycast : MonoBehaviour {
 				int curPoint = 0;
 				// The first dot sits 50 units out. A hit 120 units away gives dots at 50, 100 and
 				// 150, so the last lies past the hit.
-				for(float cv = 0; cv<dif; ) {
+				for(float cv = 0; cv<dif && curPoint<goCash.Length; ) {
 					GameObject point = GetPoint(curPoint);
 					// Parented here so childCount counts the dots.
 					point.transform.parent = transform;

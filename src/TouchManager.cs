@@ -345,8 +345,9 @@ public class TouchManager : MonoBehaviour {
       SetRaycastColorSafe(int_timer);
     }
     
+    // A mouse release off the buttons still reads the pull from the release point.
     int pos = -1;
-    if (on_control) {
+    if (on_control || (Input.GetMouseButtonUp(0) && start_fingerId == 100)) {
       pos = RecalcStarterMech (finger_pos);
     }
     if (Input.GetButtonUp("Jump") || (Input.GetMouseButtonUp(0) && start_fingerId == 100) ) {

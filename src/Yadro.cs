@@ -21,6 +21,8 @@ public class Yadro : MonoBehaviour {
     GameObject go2 = gameObject;
     DestroyObject(go2);
 
-    GameObject effect = (GameObject)Instantiate(explosion, other.contacts[0].point, transform.rotation);
+    // An exit usually carries no contacts; then the effect is spawned where the core is.
+    Vector3 point = other.contacts.Length > 0 ? other.contacts[0].point : transform.position;
+    GameObject effect = (GameObject)Instantiate(explosion, point, transform.rotation);
   }
 }

@@ -31,8 +31,8 @@ public class buttonStart : MonoBehaviour {
 		tk2dSprite sp = GetComponent<tk2dSprite>();
 		DestroyObject(sp);
 		tk2dRuntime.SpriteCollectionSize s = tk2dRuntime.SpriteCollectionSize.ForTk2dCamera();
-		// The anchor uses width for both axes, so tall images sit off center vertically.
-		GameObject go = tk2dSprite.CreateFromTexture(t, s, new Rect(0,0,t.width, t.height), new Vector2((int)t.width/2, (int)t.width/2));
+		// The anchor is the image's center.
+		GameObject go = tk2dSprite.CreateFromTexture(t, s, new Rect(0,0,t.width, t.height), new Vector2((int)t.width/2, (int)t.height/2));
 		go.transform.position = gameObject.transform.position + new Vector3(0, -300, 0);
 		go.transform.parent = gameObject.transform;
         return true;

@@ -99,7 +99,7 @@ public class logo : MonoBehaviour {
 		Texture2D tx = new Texture2D(4, 4);
 		tx.LoadImage(imgByte);
 		tk2dRuntime.SpriteCollectionSize size = tk2dRuntime.SpriteCollectionSize.ForTk2dCamera();
-		GameObject logo = tk2dSprite.CreateFromTexture(tx,size,new Rect(0,0,tx.width,tx.height),new Vector2(tx.width/2,tx.width/2));
+		GameObject logo = tk2dSprite.CreateFromTexture(tx,size,new Rect(0,0,tx.width,tx.height),new Vector2(tx.width/2,tx.height/2));
 		logo.name = "Logo"+textureNumber;
 		logo.transform.position = new Vector3(1024,768,-5);
 		tk2dSprite sprite =logo.GetComponent<tk2dSprite>();

@@ -47,9 +47,10 @@ public class logoAnimate : MonoBehaviour {
 	    timer = -10.0f;
 	   }
 	   
-	 // A click skips the current logo at once.
+	 // A click skips the current logo at once, and a pending fade's switch with it.
 	 if(Input.GetMouseButtonDown(0))
 	 {
+	 StopAllCoroutines();
 	 DestroyLogo();
      if(!LoadNextTexture())
      { 

@@ -40,7 +40,7 @@ public class profileListBox : MonoBehaviour {
 		if(scrollableArea != null)
 		{
 		tk2dUIScrollbar scrollbar = scrollableArea.scrollBar;
-		DestroyObject(scrollbar);
+		DestroyObject(scrollbar.gameObject);
 		scrollableArea.scrollBar = null;
 		}
 		}

@@ -7,12 +7,14 @@ using UnityEngine;
 public class setUp : MonoBehaviour {
 	bool isFullscreen;
 	/// <summary>
-	/// Field initializers read the desktop resolution once, before any mode switch, so fullscreen
-	/// can later restore it.
+	/// Awake reads the desktop resolution once, before any mode switch, so fullscreen can later
+	/// restore it. The engine's API may not be called from field initializers.
 	/// </summary>
-	int width = Screen.currentResolution.width;
-	int height = Screen.currentResolution.height;
+	int width;
+	int height;
 	void Awake(){
+		width = Screen.currentResolution.width;
+		height = Screen.currentResolution.height;
 		isFullscreen = Screen.fullScreen;
 		DeviceUtil.Init();
 

@@ -63,6 +63,15 @@ public class PlayTest : GameTest
 		Assert.Single(GameObject.FindGameObjectsWithTag("Ball"));
 		Assert.False(Field<bool>(mech, "locked"));
 		Assert.Equal(2, lives.iLives);
+
+		// Released off both buttons, the pull is read at the release point: fully pulled back.
+		Host.Press(new Vector3(1024, 300));
+		Host.Frame();
+		Host.Release(new Vector3(1500, 300));
+		Host.Frame();
+		var third = GameObject.FindGameObjectsWithTag("Ball").Single(b => b != ball);
+		Assert.Equal(new Vector3(1024, 350, -5), third.transform.position);
+		Assert.Equal(1500000 * 0.94f * Time.fixedDeltaTime, third.rigidbody.velocity.magnitude, 0);
 	}
 
 	[Fact]

@@ -104,5 +104,12 @@ public class StartUpTest : GameTest
 		new GameObject("clear").AddComponent<clear>();
 		Host.Frame();
 		Assert.Equal("MainMenu", Application.loadedLevelName);
+
+		var fader = new GameObject("Camera").AddComponent<CameraScript>();
+		fader.fadeCompleteDelegate = () => fades++;
+		Host.Frame();
+		fader.FadeIn();
+		Host.Run(2);
+		Assert.Equal(2, fades);
 	}
 }

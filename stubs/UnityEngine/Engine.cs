@@ -117,8 +117,10 @@ namespace UnityEngine
 		public static int height { get; internal set; }
 		public static bool fullScreen { get; set; }
 		internal static Resolution desktop;
-		/// <summary>The desktop's mode; in fullscreen that is the mode the game set.</summary>
-		public static Resolution currentResolution => fullScreen ? new Resolution(width, height) : desktop;
+		/// <summary>The desktop's mode; in fullscreen that is the mode the game set. Not to be read while a component is constructed.</summary>
+		public static Resolution currentResolution => World.constructing
+			? throw new ArgumentException("get_currentResolution is not allowed to be called from a MonoBehaviour constructor or field initializer; call it in Awake or Start.")
+			: fullScreen ? new Resolution(width, height) : desktop;
 		/// <summary>The display's own mode, the only one the stand-in knows.</summary>
 		public static Resolution[] resolutions => new[] { desktop };
 		public static void SetResolution(int width, int height, bool fullscreen)
@@ -282,6 +284,15 @@ namespace UnityEngine
 	}
 
 	public class GUILayoutOption { }
+
+	public enum EventType { Repaint }
+
+	/// <summary>The host runs OnGUI once a frame, as the repaint event.</summary>
+	public class Event
+	{
+		public static Event current { get; } = new Event();
+		public EventType type => EventType.Repaint;
+	}
 
 	public static class GUI
 	{

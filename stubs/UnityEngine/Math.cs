@@ -203,6 +203,12 @@ namespace UnityEngine
 		public static float Clamp(float v, float min, float max) => v < min ? min : v > max ? max : v;
 		public static float Clamp01(float v) => Clamp(v, 0, 1);
 		public static float Lerp(float a, float b, float t) => a + (b - a) * Clamp01(t);
+		/// <summary>The shortest turn from current to target, in degrees from -180 to 180.</summary>
+		public static float DeltaAngle(float current, float target)
+		{
+			float d = (float)((target - current) % 360.0 + 360.0) % 360f;
+			return d > 180f ? d - 360f : d;
+		}
 	}
 
 	public static class Random

@@ -81,7 +81,7 @@ namespace UnityEngine
 		public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
 		public Component AddComponent(Type type)
 		{
-			var c = (Component)Activator.CreateInstance(type, true);
+			var c = World.Construct(type);
 			c.go = this;
 			components.Add(c);
 			c.OnAttached();
@@ -175,6 +175,7 @@ namespace UnityEngine
 	public class MonoBehaviour : Behaviour
 	{
 		public Coroutine StartCoroutine(IEnumerator routine) => World.StartCoroutine(this, routine);
+		public void StopAllCoroutines() => World.coroutines.ForEach(c => c.done |= c.owner == this);
 		public static void print(object message) => Debug.Log(message);
 	}
 

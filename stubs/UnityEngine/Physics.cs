@@ -103,11 +103,11 @@ namespace UnityEngine
 
 	public class Collision
 	{
-		/// <summary>Made by the host when it delivers a contact with the other collider.</summary>
+		/// <summary>Made by the host when it delivers a contact with the other collider; an exit carries no contacts.</summary>
 		public Collision(Collider other, params ContactPoint[] contacts)
 		{
 			collider = other;
-			this.contacts = contacts.Length > 0 ? contacts : new[] { new ContactPoint(other.transform.position, Vector3.up) };
+			this.contacts = contacts;
 		}
 		public Collider collider { get; }
 		public ContactPoint[] contacts { get; }

@@ -37,6 +37,15 @@ namespace UnityEngine
 
 		static World() => Host.Defaults();
 
+		/// <summary>True while a component's constructor and field initializers run.</summary>
+		internal static bool constructing;
+		internal static Component Construct(Type type)
+		{
+			constructing = true;
+			try { return (Component)Activator.CreateInstance(type, true); }
+			finally { constructing = false; }
+		}
+
 		internal static Array ToArray(IEnumerable<object> items, Type type)
 		{
 			var list = items.ToList();
@@ -251,7 +260,7 @@ namespace UnityEngine
 					map[c] = copy.transform;
 					continue;
 				}
-				var n = (Component)Activator.CreateInstance(c.GetType(), true);
+				var n = World.Construct(c.GetType());
 				n.go = copy;
 				copy.components.Add(n);
 				map[c] = n;
