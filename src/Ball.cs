@@ -67,7 +67,7 @@ public class Ball : MonoBehaviour
 		sprite = GetComponent<tk2dSprite>();
 		// Caches sprite ids for frames "ball-000" to "ball-099" so Update never looks names up;
 		// only 1 to 80 are used.
-		for (int i = 0; i < 100; i++)
+		for (int i = 0; i < lookupId.Length; i++)
 		{
 			string name = "ball-" + i.ToString("000");
 			lookupId[i] = sprite.GetSpriteIdByName(name);

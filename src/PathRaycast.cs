@@ -25,7 +25,7 @@ public class PathRaycast : MonoBehaviour {
 	private int layerMask = 1;
 	
 	void Start () {
-			for(int i = 0; i<50; i++)
+			for(int i = 0; i<goCash.Length; i++)
 				goCash[i] = null;
 
 			targetPoint = GameObject.Find("targetPoint");

@@ -181,7 +181,7 @@ public class TouchManager : MonoBehaviour {
                   Vector3 length = screenRay.origin - transform.position;
                   targetAngle = Mathf.Atan2(-length.y, -length.x);
                   float cur_angle = Quaternion.Angle(transform.rotation, 
-                    Quaternion.AngleAxis(57.29578f * targetAngle - 90, Vector3.forward));
+                    Quaternion.AngleAxis(Mathf.Rad2Deg * targetAngle - 90, Vector3.forward));
                   if (Mathf.Abs(cur_angle) > 0.05f) {               
                     if (int_timer < 0) {
                       int_timer = 0; 
@@ -207,7 +207,7 @@ public class TouchManager : MonoBehaviour {
                   
                   if (int_timer > rotateDelay) {
                     transform.rotation =  Quaternion.Lerp(transform.rotation, 
-                        Quaternion.AngleAxis(57.29578f * targetAngle - 90, Vector3.forward), k);
+                        Quaternion.AngleAxis(Mathf.Rad2Deg * targetAngle - 90, Vector3.forward), k);
                   }
                   on_control = true;
                 }
@@ -294,7 +294,7 @@ public class TouchManager : MonoBehaviour {
               Vector3 length = screenRay.origin - transform.position;
               targetAngle = Mathf.Atan2 (-length.y, -length.x);
               float cur_angle = Quaternion.Angle(transform.rotation, 
-                Quaternion.AngleAxis(57.29578f * targetAngle - 90, Vector3.forward));
+                Quaternion.AngleAxis(Mathf.Rad2Deg * targetAngle - 90, Vector3.forward));
               float maxangle = 3;
               float k = 1;
               if (!firstRotate) {
@@ -304,7 +304,7 @@ public class TouchManager : MonoBehaviour {
                 k = maxangle/cur_angle;
               }
               transform.rotation = Quaternion.Lerp(transform.rotation, 
-                Quaternion.AngleAxis(57.29578f * targetAngle - 90, Vector3.forward), k);
+                Quaternion.AngleAxis(Mathf.Rad2Deg * targetAngle - 90, Vector3.forward), k);
               on_control = true;
             }
           }
