@@ -55,22 +55,22 @@ public class DebugMenuEx : MonoBehaviour
             GameObject go = GameObject.Find("StartButton");
             if (show_control_geometry)
             {
-                go.gameObject.renderer.enabled = true;
-                go.gameObject.renderer.material.color = Color.blue;
+                go.renderer.enabled = true;
+                go.renderer.material.color = Color.blue;
             }
             else
             {
-                go.gameObject.renderer.enabled = false;
+                go.renderer.enabled = false;
             }
             GameObject go2 = GameObject.Find("buttonRestart");
             if (show_control_geometry)
             {
-                go2.gameObject.renderer.enabled = true;
-                go2.gameObject.renderer.material.color = Color.blue;
+                go2.renderer.enabled = true;
+                go2.renderer.material.color = Color.blue;
             }
             else
             {
-                go2.gameObject.renderer.enabled = false;
+                go2.renderer.enabled = false;
             }
 
             if (GUILayout.Button("Set Full", GUILayout.Height(50), GUILayout.Width(300)))

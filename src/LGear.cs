@@ -12,11 +12,11 @@ public class LGear : MonoBehaviour {
 	/// </summary>
 	void LateUpdate () {
 		Quaternion quat = transform.parent.rotation;
-		float angle = 0;
-		Vector3 pos = Vector3.zero;
-		quat.ToAngleAxis(out angle, out pos);
+		float angle;
+		Vector3 axis;
+		quat.ToAngleAxis(out angle, out axis);
 		
 		// Sets the world rotation to the inverse of the parent's, so it turns the opposite way.
-		transform.rotation = Quaternion.AngleAxis(-angle, pos);
+		transform.rotation = Quaternion.AngleAxis(-angle, axis);
 	}
 }

@@ -21,7 +21,6 @@ public class NewBehaviourScript : MonoBehaviour {
 	void Start () {
       
       DalvetraPlagins.InitPlagins();
-      string foo = "foo";
 	}
 
 	// Update is called once per frame

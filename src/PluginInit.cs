@@ -35,8 +35,8 @@ public class PluginInit : MonoBehaviour
 		if(TrialManager.IsTrial())
 		{
 		}
-		LocalizationManager localizeMgr = LocalizationManager.GetInstance();
-		SoundManager mgr = SoundManager.GetInstance();
+		LocalizationManager.GetInstance();
+		SoundManager.GetInstance();
 		// Survives scene loads so its session and managers stay alive.
 		DontDestroyOnLoad(this);
 		
@@ -57,7 +57,7 @@ public class PluginInit : MonoBehaviour
 						{
 						  DestroyObject(logo);
 						}
-						GameObject obj = Instantiate (Resources.Load ("Controls/MessageBox")) as GameObject;
+						Instantiate (Resources.Load ("Controls/MessageBox"));
 						Debug.Log ("Game started again ");
 						return ;
 					}

@@ -22,7 +22,7 @@ public class ProfileManager : MonoBehaviour
             return false;
         }
 
-        DirectoryInfo di = Directory.CreateDirectory(DataFolder()+"/"+profileName);
+        Directory.CreateDirectory(DataFolder()+"/"+profileName);
         Debug.Log("Profile "+profileName+" created.");
         
         return true;    
@@ -98,12 +98,10 @@ public class ProfileManager : MonoBehaviour
 		string[] list = new string[subdirs.Length];
 		
 		int i = 0;
-		string ProfilesString = "Profiles count : "+subdirs.Length;
 		
 		foreach (DirectoryInfo subdir in subdirs)
 		{
 			list[i] = subdir.Name;
-			ProfilesString += "\n Profile : "+list[i];
 			i++;
 		}
 		

@@ -186,7 +186,7 @@ public class SoundManager : MonoBehaviour
 			return null;
 		}
         if (!hashTable.ContainsKey(a_name)) return null;
-		GameObject gameObject = new GameObject(a_name);;
+		GameObject gameObject = new GameObject(a_name);
 		
 		AudioSource audio = gameObject.AddComponent<AudioSource>();
 		List<AudioClip> sampleList = (List<AudioClip>)hashTable[a_name];

@@ -93,7 +93,7 @@ public class TouchManager : MonoBehaviour {
 
     float smallForce = 0.1f;
     float difForce = 1-smallForce;
-    float valPow = smallForce + difForce * ((float)(15-tmpBallPos)/15.0f);
+    float valPow = smallForce + difForce * ((15-tmpBallPos)/15.0f);
 
     go.rigidbody.AddForce (dir * -1 * power * valPow);
 
@@ -329,8 +329,7 @@ public class TouchManager : MonoBehaviour {
           }
           
           if (hitsCol.collider.gameObject.name.StartsWith("slider")) {
-            Vector2 delta = new Vector2(0,0);
-            delta = (Vector2)(Input.mousePosition - mouseOldPos);
+            Vector2 delta = Input.mousePosition - mouseOldPos;
             hitsCol.collider.gameObject.SendMessage ("OnSlide", delta);
             mouseOldPos = Input.mousePosition;
           }

@@ -14,15 +14,13 @@ public class Yadro : MonoBehaviour {
   void OnCollisionExit (Collision other) {
     if (other.gameObject.name.StartsWith ("Ball")) {
       other.gameObject.SendMessage("IsGameOverAfterCannonShoot");
-      GameObject go = other.gameObject;
-      DestroyObject(go);
+      DestroyObject(other.gameObject);
     }
 
-    GameObject go2 = gameObject;
-    DestroyObject(go2);
+    DestroyObject(gameObject);
 
     // An exit usually carries no contacts; then the effect is spawned where the core is.
     Vector3 point = other.contacts.Length > 0 ? other.contacts[0].point : transform.position;
-    GameObject effect = (GameObject)Instantiate(explosion, point, transform.rotation);
+    Instantiate(explosion, point, transform.rotation);
   }
 }

@@ -37,7 +37,7 @@ public class buttonDisableHelp : MonoBehaviour {
 		if(myValue!=0){
 			sprite.spriteId = sprite.GetSpriteIdByName("X");
 		} else {
-			sprite.spriteId = sprite.GetSpriteIdByName("V");;
+			sprite.spriteId = sprite.GetSpriteIdByName("V");
 		}
 	}
 	

@@ -16,7 +16,7 @@ public class buttonStart : MonoBehaviour {
 	/// </summary>
 	bool LoadNextTexture()
 	{
-		LocalizationManager inst = LocalizationManager.GetInstance();	//	Returns instance of Language Manager
+		LocalizationManager.GetInstance();	//	Returns instance of Language Manager
         string androidPath = Application.dataPath + "/Logo" + LocalizationManager.currentLanguage + ".png";
 		Debug.Log (androidPath);
         if (!File.Exists (androidPath)) 
@@ -32,7 +32,7 @@ public class buttonStart : MonoBehaviour {
 		DestroyObject(sp);
 		tk2dRuntime.SpriteCollectionSize s = tk2dRuntime.SpriteCollectionSize.ForTk2dCamera();
 		// The anchor is the image's center.
-		GameObject go = tk2dSprite.CreateFromTexture(t, s, new Rect(0,0,t.width, t.height), new Vector2((int)t.width/2, (int)t.height/2));
+		GameObject go = tk2dSprite.CreateFromTexture(t, s, new Rect(0,0,t.width, t.height), new Vector2(t.width/2, t.height/2));
 		go.transform.position = gameObject.transform.position + new Vector3(0, -300, 0);
 		go.transform.parent = gameObject.transform;
         return true;

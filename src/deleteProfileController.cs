@@ -44,7 +44,7 @@ public class deleteProfileController : MonoBehaviour {
 		}
 		else
 		{  
-		GameObject controls = Instantiate(Resources.Load("Controls/SelectProfile")) as GameObject;		 
+		Instantiate(Resources.Load("Controls/SelectProfile"));
 		}
 		
 	}
@@ -52,7 +52,7 @@ public class deleteProfileController : MonoBehaviour {
 	void CancelButton()
 	{
 		DestroyObject(gameObject);		
- 		GameObject controls = Instantiate(Resources.Load("Controls/SelectProfile")) as GameObject;
+ 		Instantiate(Resources.Load("Controls/SelectProfile"));
 	}
 	
 	/// <summary>

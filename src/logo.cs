@@ -22,7 +22,7 @@ public class logo : MonoBehaviour {
 		startPoint = transform.position;
 		endPoint = startPoint - new Vector3(2500,0,0);
 		// Speed 1000 over 2500 units takes about 2.5 seconds after the delay.
-		iTween.MoveTo(gameObject,iTween.Hash("delay",2,"position",endPoint,"easeType","easeInOutCubic","speed",(int)1000,"oncomplete","OnTweenComplete"));
+		iTween.MoveTo(gameObject,iTween.Hash("delay",2,"position",endPoint,"easeType","easeInOutCubic","speed",1000,"oncomplete","OnTweenComplete"));
 	}
 	
 	// Update is called once per frame

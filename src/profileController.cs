@@ -27,7 +27,7 @@ public class profileController : MonoBehaviour {
 	/// </summary>
 	void CreateProfile()
 	{
-		GameObject controls = Instantiate(Resources.Load("Controls/CreateProfile")) as GameObject;
+		Instantiate(Resources.Load("Controls/CreateProfile"));
 		DestroyObject(gameObject);
 	}
 	

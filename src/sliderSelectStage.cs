@@ -129,7 +129,7 @@ public class sliderSelectStage : MonoBehaviour {
 		string foundPage = string.Empty;
 		Vector3 centerPos = new Vector3(1024f, 768f, 0);
 		Vector3 centerObject = centerPos;
-		float dist = 1e+06f;
+		float dist = 1000000f;
 		foreach(Transform availablePoint in availableObjects)
 		{
 			// The nearest child is chosen by full distance, but only x is shifted.
