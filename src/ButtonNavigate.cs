@@ -24,7 +24,7 @@ public class ButtonNavigate : MonoBehaviour {
     
     GameObject obj = GameObject.Find (prefab.name + "(Clone)");
     if (obj == null) {
-      obj = Instantiate(prefab) as GameObject;
+      Instantiate(prefab);
     }
   }
 }

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using PreviewLabs;
 
 public static class Flurry 
 {

@@ -4,7 +4,7 @@ public class LocalizeString : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		LocalizationManager man = LocalizationManager.GetInstance();
+		LocalizationManager.GetInstance();
         var text = GetComponent<tk2dTextMesh>();
         // A font name that has its own translation entry selects a replacement from
         // Resources/Fonts. The current font is kept if loading fails.

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using PreviewLabs;
 
 /// <summary>
 /// Loads sceneName, through a fade when an AlphaManager exists.

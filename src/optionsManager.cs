@@ -135,7 +135,6 @@ private bool oldFullscreenState;
 	
 	public IEnumerator OSXFullscreen()
 	{
-	   Resolution[] resolutions = Screen.resolutions;
 	   // The flag is set before any change and cleared one frame after the last flip.
 	   MacHelper = true;
 	   Screen.SetResolution(Screen.currentResolution.width, Screen.currentResolution.height, true);

@@ -1,5 +1,4 @@
 using UnityEngine;
-using PreviewLabs;
 
 /// <summary>
 /// Keeps the shown name, the stored name and the active profile in step.
