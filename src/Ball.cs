@@ -17,7 +17,7 @@ public class Ball : MonoBehaviour
 	/// <summary>
 	/// Distance between footprints, in the same units as totalWay.
 	/// </summary>
-	private float stepLenght = 30;
+	private float stepLength = 30;
 	private float stepAlpha = 1;
 	private float soundFactor = 1;
 
@@ -83,7 +83,7 @@ public class Ball : MonoBehaviour
 		{
 			step = sandStep;
 			stepAlpha = 1;
-			stepLenght = 60;
+			stepLength = 60;
 			soundFactor = 0.25f;
 		}
 		else
@@ -110,7 +110,7 @@ public class Ball : MonoBehaviour
 		// totalWay.
 		if (stepAlpha > 0 && totalWay > stepWay)
 		{
-			stepWay = totalWay + stepLenght;
+			stepWay = totalWay + stepLength;
 			if (step != null)
 			{
 				Vector3 vel = rigidbody.velocity;

@@ -13,27 +13,27 @@ public class ButtonExitToMenu : MonoBehaviour {
   
   void ClickButton() {
     SoundManager.PlayAudio ("menu_click");
-    string lastLevel = Application.loadedLevelName.Replace("Scene", string.Empty); 
-    int val = int.Parse(lastLevel);
-    string lastWord = "SelectStage";
+    string levelName = Application.loadedLevelName.Replace("Scene", string.Empty); 
+    int levelNumber = int.Parse(levelName);
+    string nextScene = "SelectStage";
     // retarded design of levels
-    if (val > 0 && val < 19) {
-        lastWord = "Stage1";
-    } else if(val < 37) {
-        lastWord = "Stage2";
-    } else if (val < 55) {
-        lastWord = "Stage3";
-    } else if (val < 73) {
-        lastWord = "Stage4";
-    } else if (val < 91) {
-        lastWord = "Stage5";
-    } else if (val < 109) {
-        lastWord = "Stage6";
-    } else if (val < 127) {
-        lastWord = "Stage7";
+    if (levelNumber > 0 && levelNumber < 19) {
+        nextScene = "Stage1";
+    } else if(levelNumber < 37) {
+        nextScene = "Stage2";
+    } else if (levelNumber < 55) {
+        nextScene = "Stage3";
+    } else if (levelNumber < 73) {
+        nextScene = "Stage4";
+    } else if (levelNumber < 91) {
+        nextScene = "Stage5";
+    } else if (levelNumber < 109) {
+        nextScene = "Stage6";
+    } else if (levelNumber < 127) {
+        nextScene = "Stage7";
     } else {
-        lastWord = "Stage8";
+        nextScene = "Stage8";
     }
-    Application.LoadLevel (lastWord);
+    Application.LoadLevel (nextScene);
   }
 }

@@ -14,7 +14,7 @@ public class CarMagnit : MonoBehaviour
 	public float m_speed = 100;
 	private float rotateFactor = 1;
 	private List<GameObject> list = new List<GameObject>();
-	private float rorateSpeed = 1.5f;
+	private float rotateSpeed = 1.5f;
 
 	public bool isRotate = true;
 
@@ -30,7 +30,7 @@ public class CarMagnit : MonoBehaviour
 		// Slow devices turn the cart 10 degrees per frame instead of 1.5.
 		if (DeviceUtil.IsSlow())
 		{
-			rorateSpeed = 10;
+			rotateSpeed = 10;
 		}
 	}
 
@@ -51,7 +51,7 @@ public class CarMagnit : MonoBehaviour
 				float angle = Mathf.Atan2(direction.y, direction.x);
 
 				Quaternion quaternion = Quaternion.AngleAxis(angle * Mathf.Rad2Deg - 90, Vector3.forward);
-				transform.rotation = Quaternion.RotateTowards(transform.rotation, quaternion, rorateSpeed);
+				transform.rotation = Quaternion.RotateTowards(transform.rotation, quaternion, rotateSpeed);
 				if (Quaternion.Angle(transform.rotation, quaternion) < 1)
 				{
 					rotateFactor = 1;

@@ -12,7 +12,7 @@ public class CarMagnit2 : MonoBehaviour
 	public float m_position;
 	public float m_speed = 100;
 	private float rotateFactor = 1;
-	private float rorateSpeed = 1.5f;
+	private float rotateSpeed = 1.5f;
 
 	public bool isRotate = true;
 
@@ -27,7 +27,7 @@ public class CarMagnit2 : MonoBehaviour
 	{
 		if (DeviceUtil.IsSlow())
 		{
-			rorateSpeed = 10;
+			rotateSpeed = 10;
 		}
 	}
 
@@ -48,7 +48,7 @@ public class CarMagnit2 : MonoBehaviour
 				float angle = Mathf.Atan2(direction.y, direction.x);
 
 				Quaternion quaternion = Quaternion.AngleAxis(angle * Mathf.Rad2Deg - 90, Vector3.forward);
-				transform.rotation = Quaternion.RotateTowards(transform.rotation, quaternion, rorateSpeed);
+				transform.rotation = Quaternion.RotateTowards(transform.rotation, quaternion, rotateSpeed);
 				if (Quaternion.Angle(transform.rotation, quaternion) < 1)
 				{
 					rotateFactor = 1;

@@ -25,9 +25,9 @@ public class Door : MonoBehaviour {
 			float mag = dir.magnitude;
 			// The frame follows the distance travelled in steps of 50 units. For example, 120
 			// units selects "Door2".
-			int num = (int)mag / 50;
+			int frame = (int)mag / 50;
 			tk2dSprite sprite = GetComponent<tk2dSprite>();
-			sprite.spriteId = sprite.GetSpriteIdByName("Door" + num.ToString("0"));
+			sprite.spriteId = sprite.GetSpriteIdByName("Door" + frame.ToString("0"));
 
 			// Stops once travel passes lenght. The gear stops, and the sound is cut, only when the
 			// gear object has a DoorGear.

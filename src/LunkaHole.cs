@@ -61,12 +61,12 @@ public class LunkaHole : MonoBehaviour {
 				other.gameObject.layer = LayerMask.NameToLayer("HolePhysics");
 				DisableButtons();
 				
-				GameObject[] grounds = GameObject.FindGameObjectsWithTag("Ball");
-				for (int i=0; i < grounds.Length; i++)
+				GameObject[] balls = GameObject.FindGameObjectsWithTag("Ball");
+				for (int i=0; i < balls.Length; i++)
 				{
-					if(grounds[i] != other.gameObject)
+					if(balls[i] != other.gameObject)
 					{
-						Physics.IgnoreCollision(grounds[i].collider, other.gameObject.collider);
+						Physics.IgnoreCollision(balls[i].collider, other.gameObject.collider);
 					}
 				}				
 				

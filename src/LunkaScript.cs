@@ -115,10 +115,10 @@ public class LunkaScript : MonoBehaviour {
 		Transform t = this.transform.FindChild("LunkaHole");
 		if(t != null)
 		{
-			LunkaHole l_h = t.GetComponent<LunkaHole>();
-			if(l_h != null)
+			LunkaHole lunkaHole = t.GetComponent<LunkaHole>();
+			if(lunkaHole != null)
 			{
-				l_h.myEnable = a_value;
+				lunkaHole.myEnable = a_value;
 			}
 		}
 	}

@@ -22,14 +22,14 @@ public class PathCorrector : MonoBehaviour {
 	void OnTriggerEnter(Collider collider)	{
 		if(collider.gameObject.name.StartsWith("Ball")) {
 			//получить угол движения шарика
-			float velo = Mathf.Atan2(collider.rigidbody.velocity.y, collider.rigidbody.velocity.x);
+			float angle = Mathf.Atan2(collider.rigidbody.velocity.y, collider.rigidbody.velocity.x);
 			
 			//получить угол до точки предопределения
-			Vector3 nN = targetPosition - collider.rigidbody.position;
-			float nAngle = Mathf.Atan2(nN.y,nN.x);
+			Vector3 toTarget = targetPosition - collider.rigidbody.position;
+			float targetAngle = Mathf.Atan2(toTarget.y,toTarget.x);
 			
-			if(Mathf.Abs(Mathf.DeltaAngle(velo*Mathf.Rad2Deg, nAngle*Mathf.Rad2Deg)) < difAngle ) {
-				collider.rigidbody.velocity = nN.normalized * collider.rigidbody.velocity.magnitude;
+			if(Mathf.Abs(Mathf.DeltaAngle(angle*Mathf.Rad2Deg, targetAngle*Mathf.Rad2Deg)) < difAngle ) {
+				collider.rigidbody.velocity = toTarget.normalized * collider.rigidbody.velocity.magnitude;
 				
 			}
 			//установить вектор в сторону предопределения

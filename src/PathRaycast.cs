@@ -32,16 +32,16 @@ public class PathRaycast : MonoBehaviour {
 			// targetPoint and pathPoint must exist in the scene, or the GetComponent calls throw.
 			targetPointSprite = targetPoint.GetComponent<tk2dSprite>();
 			// Both templates start fully transparent in darkColor.
-			Color tempC2 = darkColor;
-			tempC2.a = 0.0f;
+			Color transparent = darkColor;
+			transparent.a = 0.0f;
 			if(targetPointSprite!=null)
-				targetPointSprite.color = tempC2;
+				targetPointSprite.color = transparent;
 		
 			layerMask = 1 << LayerMask.NameToLayer("Default");
 			pathPoint = GameObject.Find("pathPoint");
 			tk2dSprite pointSprite = pathPoint.GetComponent<tk2dSprite>();
 			if(pointSprite!=null)
-				pointSprite.color = tempC2;
+				pointSprite.color = transparent;
 			// myEnabled starts true, so this call runs and fades the preview out. If it is set
 			// false in the inspector, the call returns early.
 			MyEnabled(false);
@@ -50,18 +50,18 @@ public class PathRaycast : MonoBehaviour {
 	/// Clones pathPoint on first use and caches the clone by index.
 	/// </summary>
 	GameObject GetPoint(int number)	{
-		GameObject someOne = goCash[number];
-		if(someOne==null) {
-			someOne = (GameObject) GameObject.Instantiate(pathPoint);
-			someOne.name = lookup[number];
-			someOne.transform.rotation = pathPoint.transform.rotation;
+		GameObject point = goCash[number];
+		if(point==null) {
+			point = (GameObject) GameObject.Instantiate(pathPoint);
+			point.name = lookup[number];
+			point.transform.rotation = pathPoint.transform.rotation;
 		
-		tk2dSprite tSprite = someOne.GetComponentInChildren<tk2dSprite>();
+		tk2dSprite tSprite = point.GetComponentInChildren<tk2dSprite>();
 			if(tSprite!=null)
 				tSprite.color = darkColor;
-			goCash[number] = someOne;
+			goCash[number] = point;
 		}
-		return someOne;
+		return point;
 	}
 	
 	public void SetColor(Color color) {
@@ -108,9 +108,9 @@ public class PathRaycast : MonoBehaviour {
 				// Parks dots at z = 100, starting from the last one placed and including leftovers
 				// from a longer earlier path.
 				for(int i = curPoint-1; i < transform.childCount-2; i++) {
-					GameObject gg = goCash[i];
-					if(gg!=null) {
-						gg.transform.position = new Vector3(0.0f, 0.0f, 100.0f);
+					GameObject point = goCash[i];
+					if(point!=null) {
+						point.transform.position = new Vector3(0.0f, 0.0f, 100.0f);
 					}
 				}
 				if(targetPoint!=null) {

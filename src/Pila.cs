@@ -20,16 +20,16 @@ public class Pila : MonoBehaviour {
 	
 	void OnCollisionEnter(Collision other) {
 		if(other.gameObject.name.StartsWith("Ball")) {
-			Vector3 point = other.contacts[0].normal;
-			Vector3 pos = other.contacts[0].point;
+			Vector3 normal = other.contacts[0].normal;
+			Vector3 point = other.contacts[0].point;
 			
 			// The spark is rotated to face against the contact normal and placed 3 units toward
 			// -z.
-			float angle = Mathf.Atan2(-point.y, -point.x);
+			float angle = Mathf.Atan2(-normal.y, -normal.x);
 			
 			Quaternion rotateQuat = Quaternion.AngleAxis(angle*Mathf.Rad2Deg, Vector3.forward);
 			
-			Instantiate(iskraPrefab, pos + new Vector3(0,0,-3), rotateQuat);
+			Instantiate(iskraPrefab, point + new Vector3(0,0,-3), rotateQuat);
 			
 			// SendMessage logs an error if the ball has no SetDead receiver.
 			other.collider.gameObject.SendMessage("SetDead");

@@ -131,11 +131,11 @@ public class ProfileManager : MonoBehaviour
  public static string[] FillSpaceProfiles()
     {
     string[] list = new string[10];
-    string strtest = string.Empty;
+    string spaces = string.Empty;
     for(int i = 0; i < 10; i++)
     {
-    strtest += ' ';
-    list[i] = strtest;  
+    spaces += ' ';
+    list[i] = spaces;  
     }  
     return list;   
     }    

@@ -69,15 +69,15 @@ public class TeleportEnter : MonoBehaviour
 			// Scale and alpha shrink as the ball nears the centre. At distance 128 or more the
 			// factor is at least 1; at the centre it is 0.25. For example, 64 gives 0.625.
 			float dist = (other.transform.position - transform.position).magnitude;
-			float dist2 = dist / 128.0f;
-			dist2 = dist2 * 0.75f + 0.25f;
+			float factor = dist / 128.0f;
+			factor = factor * 0.75f + 0.25f;
 			
 			tk2dSprite[] sprites = other.gameObject.GetComponentsInChildren<tk2dSprite>();
 			
 			for (int i=0; i<sprites.Length; i++)
 			{
-				sprites[i].scale = new Vector3(dist2, dist2, 1);
-				sprites[i].color = new Color(dist2, dist2, dist2, dist2);
+				sprites[i].scale = new Vector3(factor, factor, 1);
+				sprites[i].color = new Color(factor, factor, factor, factor);
 			}
 			
 			// Within 15 units the ball is teleported to the exit, or destroyed if no exit is set.

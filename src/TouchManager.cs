@@ -252,9 +252,9 @@ public class TouchManager : MonoBehaviour {
                 finger_pos = item.position;
 
                 if (item.phase == TouchPhase.Ended) {
-                  int currenent_pos = RecalcStarterMech (finger_pos);
+                  int current_pos = RecalcStarterMech (finger_pos);
                   if (!isFire) {
-                    Fire (currenent_pos);
+                    Fire (current_pos);
                   } else {
                     start_fingerId = -1;
                     starterMechScript.Unlock ();

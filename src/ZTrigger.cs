@@ -19,11 +19,11 @@ public class ZTrigger : MonoBehaviour {
       ballInHole = null;
       transform.parent.gameObject.layer = LayerMask.NameToLayer("HolePhysics");
       
-      Transform go = transform.parent.FindChild("MagnitToCenter");
-      go.gameObject.layer = LayerMask.NameToLayer("HolePhysics");
+      Transform magnitToCenter = transform.parent.FindChild("MagnitToCenter");
+      magnitToCenter.gameObject.layer = LayerMask.NameToLayer("HolePhysics");
 
-      Transform go2 = transform.parent.FindChild("ZTrigger");
-      go2.gameObject.layer = LayerMask.NameToLayer("HolePhysics");
+      Transform trigger = transform.parent.FindChild("ZTrigger");
+      trigger.gameObject.layer = LayerMask.NameToLayer("HolePhysics");
     }
   }
   

@@ -17,14 +17,14 @@ public class buttonStart : MonoBehaviour {
 	bool LoadNextTexture()
 	{
 		LocalizationManager.GetInstance();	//	Returns instance of Language Manager
-        string androidPath = Application.dataPath + "/Logo" + LocalizationManager.currentLanguage + ".png";
-		Debug.Log (androidPath);
-        if (!File.Exists (androidPath)) 
+        string logoPath = Application.dataPath + "/Logo" + LocalizationManager.currentLanguage + ".png";
+		Debug.Log (logoPath);
+        if (!File.Exists (logoPath)) 
 		{
 		   return false;
 	   	}
 		
-        byte[] fileData = File.ReadAllBytes(androidPath);
+        byte[] fileData = File.ReadAllBytes(logoPath);
         // The 4 by 4 size is replaced by LoadImage with the image's real size.
         Texture2D t = new Texture2D (4, 4);
         t.LoadImage(fileData);

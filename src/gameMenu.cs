@@ -43,16 +43,16 @@ public class gameMenu : MonoBehaviour {
                 if (but != null)
                 {
                     // Reads the position and writes it back unchanged; only the scale changes.
-                    Vector3 scale = but.transform.localPosition;
-                    but.transform.localPosition = scale;
+                    Vector3 position = but.transform.localPosition;
+                    but.transform.localPosition = position;
                     but.localScale = new Vector3(but.localScale.x * 1.42f, but.localScale.y * 1.42f, but.localScale.z);
                 }               
                 
                 Transform butH = transform.FindChild("buttonHelpDisable");
                 if (butH != null)
                 {
-                    Vector3 scale = butH.transform.localPosition;
-                    butH.transform.localPosition = scale;
+                    Vector3 position = butH.transform.localPosition;
+                    butH.transform.localPosition = position;
                     butH.localScale = new Vector3(butH.localScale.x * 1.42f, butH.localScale.y * 1.42f, butH.localScale.z);
                 }
             }

@@ -24,15 +24,15 @@ public class iPhoneRescaler : MonoBehaviour {
 		if(Application.loadedLevelName == "DravaNia" )
 			return;
 		
-		GameObject per = GameObject.Find("Board");
-		GameObject per2 = GameObject.Find("Board2");
-		GameObject per3 = GameObject.Find("Board3");
+		GameObject board = GameObject.Find("Board");
+		GameObject board2 = GameObject.Find("Board2");
+		GameObject board3 = GameObject.Find("Board3");
 		GameObject BG = GameObject.Find("BG");
 		if(BG == null)
 			BG = GameObject.Find ("buttonBG");
 		
 		// Board scenes get BoardSides; else the BG object gets Sides as a child renamed BG.
-		if(per != null || per2 != null || per3 != null)
+		if(board != null || board2 != null || board3 != null)
 		{
 			Object.Instantiate(Resources.Load ("BoardSides"));
 		}
@@ -50,7 +50,7 @@ public class iPhoneRescaler : MonoBehaviour {
 			string str = "recals sprites count : " + sprites.Length;
 			foreach (tk2dSprite sprite in sprites) 
 			{
-				bool skip = false;
+				bool builtForPlatform = false;
 				if(sprite.name == "Lunka")
 					continue;
 				// Sprites from these collections keep their scale.
@@ -68,13 +68,13 @@ public class iPhoneRescaler : MonoBehaviour {
 				{
 					if(s == tk2dSystem.CurrentPlatform)
 					{
-						skip = true;
+						builtForPlatform = true;
 					}
 				}
 				
 				str += "\nrecals sprite " + sprite.name;
 				str += "  \t" + sprite.collection.name;
-				if(skip)
+				if(builtForPlatform)
 					sprite.scale = new Vector3(sprite.scale.x * 1.42f ,sprite.scale.y * 1.42f , sprite.scale.z);
 				if(sprite.name == "minorDecor")
 				{

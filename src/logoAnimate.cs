@@ -30,11 +30,11 @@ public class logoAnimate : MonoBehaviour {
 	
 	   if(timer > timerToFade)
 	   {
-	    AlphaManager aa = (AlphaManager)FindObjectOfType(typeof(AlphaManager)); 
+	    AlphaManager manager = (AlphaManager)FindObjectOfType(typeof(AlphaManager)); 
 	    
-	     if(aa != null)
+	     if(manager != null)
          {
-	      aa.SendMessage("FadeOut");
+	      manager.SendMessage("FadeOut");
 	      StartCoroutine(ShowNextSplash()); 
 	     }
 	     else

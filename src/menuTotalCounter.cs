@@ -27,19 +27,19 @@ public class menuTotalCounter : MonoBehaviour
 		}
 		
 		{
-			Transform iknow = transform.FindChild("textAlmazCount");
-			if(iknow != null){
+			Transform label = transform.FindChild("textAlmazCount");
+			if(label != null){
 				// formatAlmaz must hold a {0} slot, e.g. "{0}" with 12 gems gives "12".
 				string text = string.Format(formatAlmaz,almazCount);
-				iknow.SendMessage("SetText",text);
+				label.SendMessage("SetText",text);
 			}
 		}
 
 		{
-			Transform iknow = transform.FindChild("textKubokCount");
-			if(iknow != null){
+			Transform label = transform.FindChild("textKubokCount");
+			if(label != null){
 				string text = string.Format(formatKubok,kubokCount);
-				iknow.SendMessage("SetText",text);
+				label.SendMessage("SetText",text);
 			}
 		}
 		UpdateKeys();
@@ -47,13 +47,13 @@ public class menuTotalCounter : MonoBehaviour
 
 	void UpdateKeys()
 	{
-      Transform iknow = transform.FindChild("textKeysCount");
-      if (iknow != null)
+      Transform label = transform.FindChild("textKeysCount");
+      if (label != null)
       {
         keysCount = PreviewLabs.PlayerPrefs.GetInt("Keys", 0);
         // Three keys show as "x3".
         string text = string.Format("x{0}", keysCount);
-        iknow.SendMessage("SetText", text);
+        label.SendMessage("SetText", text);
       }
 	}
 	

@@ -60,17 +60,17 @@ public class profileListBox : MonoBehaviour {
 	    button.OnToggle += ClickButton;			
 		}
 
-		int i2 = 0;
-		int i3 = 0;
+		int index = 0;
+		int selectedIndex = 0;
 		
 		foreach(tk2dUIToggleButton button in toggleGroup.ToggleBtns)
 		{   
 		if(button.name == selectedProfileName)
-		i3 = i2; 
-		i2++;		
+		selectedIndex = index; 
+		index++;		
 		}
 		
-		toggleGroup.SelectedIndex = i3;
+		toggleGroup.SelectedIndex = selectedIndex;
 		
 		
 		toggleGroup.Setup();

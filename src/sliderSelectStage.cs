@@ -35,7 +35,7 @@ public class sliderSelectStage : MonoBehaviour {
 	List<Transform> FillCoords(FillState a_state)
 	{
 		Vector3 centerPos = new Vector3(1024f, 768f, 0);
-		List<Transform> str =  new List<Transform>();
+		List<Transform> children =  new List<Transform>();
 		foreach(Transform ch in transform)
 	    {           
 						// A child exactly at x 1024 passes both filters.
@@ -49,9 +49,9 @@ public class sliderSelectStage : MonoBehaviour {
 							if (ch.position.x < centerPos.x) continue;
 						                      
 						}
-						str.Add(ch);
+						children.Add(ch);
 				}
-		return str;
+		return children;
 	}
 	
 	public GameObject pageController;
